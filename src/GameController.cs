@@ -48,6 +48,7 @@ public class GameController : MonoBehaviour
         bomb.name = "bomb_" + this.shipCount;
         bomb.SetBomb(this);
         bomb.transform.parent = this.bombsNode.transform;
+        bomb.transform.position = pos;
     }
 
     // -----------------------------------------------------------------
