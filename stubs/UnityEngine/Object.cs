@@ -20,9 +20,9 @@ public class Object {
         return !(a == b);
     }
 
-    // Takes effect at the end of the frame.
+    // Takes effect at the end of the frame; the game destroys only whole GameObjects.
     public static void Destroy(Object obj) {
-        Engine.destroyQueue.Add(obj as GameObject ?? ((Component)obj).gameObject);
+        Engine.destroyQueue.Add((GameObject)obj);
     }
 
     // Clones the original's GameObject with its components' fields and runs their Awake.
