@@ -49,10 +49,10 @@ public static class Program
     public static void Main(string[] args) {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         GameController gController = BuildScene();
+        float[][] shots = Array.ConvertAll(args, arg => Array.ConvertAll(arg.Split(':', ','), float.Parse));
         bool shipsLeft = true;
         for (int frame = 1; frame <= 120 * 60 && shipsLeft; ++frame) {
-            foreach (string arg in args) {
-                float[] shot = Array.ConvertAll(arg.Split(':', ','), float.Parse);
+            foreach (float[] shot in shots) {
                 if (Math.Round(shot[0] * 60) == frame) {
                     Shoot(new Vector3(shot[1], shot[2], shot[3]));
                 }
