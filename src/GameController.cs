@@ -98,11 +98,11 @@ public class GameController : MonoBehaviour
             }
 
             this.tempDistToBomb = this.CheckDistance(this.ships[i].ship.transform.position, bPos);
-            float newShipUpSpeed = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_GRAVITY_RAD);
-            this.tempStrengthToBomb = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_GRAVITY_RAD);
+            float newShipUpSpeed = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_PULSAR_RAD);
+            this.tempStrengthToBomb = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_PULSAR_RAD);
             if(this.tempStrengthToBomb <= 1) {
                 // A negative max distance makes Vector3.MoveTowards step away from the bomb, here
-                // by half the gravity step scaled by pulsar strength.
+                // by half the step scaled by pulsar strength.
                 this.StartCoroutine(this.ships[i].MoveTo(bPos, -newShipUpSpeed / 2 * GameParams.BOMB_PULSAR_STRENGTH));
             }
         }

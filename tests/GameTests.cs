@@ -78,12 +78,12 @@ public class GameTests
     // -----------------------------------------------------------------
     [Theory]
     [InlineData(0, 4.8f)]
-    [InlineData(1, 6.56f)]
+    [InlineData(1, 6.28f)]
     [InlineData(2, 5.96f)]
     public void ShotMovesTheShipsInReach(int blast, float distance) {
         GameController gController = Start();
         // 2.5 from ship 0: gravity pulls it 3 × (2.9 − 2.5) = 1.2 nearer the point, pulsar pushes it
-        // 0.4 / 2 × 3 = 0.6 away, 0.56 of it on x-z, and a Y of 2 leaves it drifting.
+        // 3 × (2.7 − 2.5) / 2 = 0.3 away, 0.28 of it on x-z, and a Y of 2 leaves it drifting.
         Vector3 point = Near(gController.ships[0], 0, 3.5f, blast);
         Program.Shoot(point);
         Run(1);
