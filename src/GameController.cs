@@ -84,7 +84,7 @@ public class GameController : MonoBehaviour
             // The ratio is at most 1 only within 1.6 + 1.3 = 2.9 units, where the step is never
             // negative.
             if (this.tempStrengthToBomb <= 1) {
-                this.StartCoroutine(this.ships[i].MoveTo(bPos, newShipUpSpeed * GameParams.BOMB_GRAVITY_STRENGTH));
+                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, newShipUpSpeed * GameParams.BOMB_GRAVITY_STRENGTH));
             }
         }
     }
@@ -103,7 +103,7 @@ public class GameController : MonoBehaviour
             if(this.tempStrengthToBomb <= 1) {
                 // A negative max distance makes Vector3.MoveTowards step away from the bomb, here
                 // by half the step scaled by pulsar strength.
-                this.StartCoroutine(this.ships[i].MoveTo(bPos, -newShipUpSpeed / 2 * GameParams.BOMB_PULSAR_STRENGTH));
+                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, -newShipUpSpeed / 2 * GameParams.BOMB_PULSAR_STRENGTH));
             }
         }
     }
