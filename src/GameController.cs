@@ -35,10 +35,10 @@ public class GameController : MonoBehaviour
     }
 
     // -----------------------------------------------------------------
-    private void CreateShip(int angl) {
+    private void CreateShip(int angle) {
         // Ships are not instantiated here; the list must already hold four ships, and they are set
         // up by index in creation order.
-        this.ships[this.shipCount].SetShip(GameParams.START_SHIP_RAD, angl);
+        this.ships[this.shipCount].SetShip(GameParams.START_SHIP_RAD, angle);
         this.shipCount++;
     }
     

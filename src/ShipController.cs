@@ -32,14 +32,14 @@ public class ShipController : MonoBehaviour
     }
 
     // -----------------------------------------------------------------
-    public void SetShip(float rad, int angl) {
+    public void SetShip(float rad, int angle) {
         isServer = true;
 
         this.shipPos.y = 0.1f;
         this.shipPos.z = rad;
         this.ship.localPosition = this.shipPos;
     
-        this.shipRot.y = angl;
+        this.shipRot.y = angle;
         this.transform.eulerAngles = this.shipRot;
         
         this.StartCoroutine(this.Rotation());
@@ -64,8 +64,8 @@ public class ShipController : MonoBehaviour
         if (this.shipState == ShipState.Affected) {
 
             // Eases 10% per frame toward the MoveTo target while keeping the current height.
-            Vector3 _sPos = new Vector3(this.shipPos.x, this.ship.position.y, this.shipPos.z);
-            this.ship.position = Vector3.Lerp(this.ship.position, _sPos, 0.1f);
+            Vector3 targetPos = new Vector3(this.shipPos.x, this.ship.position.y, this.shipPos.z);
+            this.ship.position = Vector3.Lerp(this.ship.position, targetPos, 0.1f);
 
         } else if (this.shipState == ShipState.Playing) {
 
