@@ -7,7 +7,7 @@ public class GameController : MonoBehaviour
     public GameObject shipNode;
     public ShipController shipPrefab;
     private int shipCount;
-    private float tempDistToBomb, tempStrengthToBomb;
+    private float tempDistToBomb, tempReachRatio;
     
     [Header("SEA")]
     public SeaController seaController;
@@ -79,12 +79,12 @@ public class GameController : MonoBehaviour
             this.tempDistToBomb = this.CheckDistance(this.ships[i].ship.transform.position, bPos);
             // The pull shrinks with distance and reaches zero at the edge of reach. Example: 1.6 -
             // (1.0 - 1.3) = 1.9 at distance 1.0, and times strength 3 that gives a step of 5.7.
-            float newShipUpSpeed = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_GRAVITY_RAD);
-            this.tempStrengthToBomb = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_GRAVITY_RAD);
+            float moveStep = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_GRAVITY_RAD);
+            this.tempReachRatio = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_GRAVITY_RAD);
             // The ratio is at most 1 only within 1.6 + 1.3 = 2.9 units, where the step is never
             // negative.
-            if (this.tempStrengthToBomb <= 1) {
-                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, newShipUpSpeed * GameParams.BOMB_GRAVITY_STRENGTH));
+            if (this.tempReachRatio <= 1) {
+                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, moveStep * GameParams.BOMB_GRAVITY_STRENGTH));
             }
         }
     }
@@ -98,12 +98,12 @@ public class GameController : MonoBehaviour
             }
 
             this.tempDistToBomb = this.CheckDistance(this.ships[i].ship.transform.position, bPos);
-            float newShipUpSpeed = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_PULSAR_RAD);
-            this.tempStrengthToBomb = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_PULSAR_RAD);
-            if(this.tempStrengthToBomb <= 1) {
+            float moveStep = GameParams.SHIP_ACTIVE_AREA - (this.tempDistToBomb - GameParams.BOMB_PULSAR_RAD);
+            this.tempReachRatio = this.tempDistToBomb / (GameParams.SHIP_ACTIVE_AREA + GameParams.BOMB_PULSAR_RAD);
+            if(this.tempReachRatio <= 1) {
                 // A negative max distance makes Vector3.MoveTowards step away from the bomb, here
                 // by half the step scaled by pulsar strength.
-                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, -newShipUpSpeed / 2 * GameParams.BOMB_PULSAR_STRENGTH));
+                this.ships[i].StartCoroutine(this.ships[i].MoveTo(bPos, -moveStep / 2 * GameParams.BOMB_PULSAR_STRENGTH));
             }
         }
     }
