@@ -110,21 +110,13 @@ public class GameController : MonoBehaviour
     
     // -----------------------------------------------------------------
     private bool CheckIntersect(Vector3 c1pos, float c1rad, Vector3 c2pos, float c2rad) {
-        bool isCont2In1 = false;
-        
-        if (Vector3.Distance(c1pos, c2pos) <= c1rad + c2rad) {
-            isCont2In1 = true;
-        }
-        
-        return isCont2In1;
+        return Vector3.Distance(c1pos, c2pos) <= c1rad + c2rad;
     }
     
     // -----------------------------------------------------------------
     private float CheckDistance(Vector3 c1pos, Vector3 c2pos) {
         // Distance is measured on the horizontal x-z plane only, so a ship's height, as while
         // sinking, does not change bomb reach.
-        float dist = Vector2.Distance(new Vector2(c1pos.x, c1pos.z), new Vector2(c2pos.x, c2pos.z));
-
-        return dist;
+        return Vector2.Distance(new Vector2(c1pos.x, c1pos.z), new Vector2(c2pos.x, c2pos.z));
     }
 }

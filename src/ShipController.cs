@@ -129,8 +129,7 @@ public class ShipController : MonoBehaviour
     public IEnumerator MoveTo(Vector3 pos, float coeff) {
         this.shipState = ShipState.Affected;
         
-        Vector3 newPos = Vector3.MoveTowards(this.ship.position, pos, coeff);
-        this.shipPos = newPos;
+        this.shipPos = Vector3.MoveTowards(this.ship.position, pos, coeff);
         
         yield return new WaitForSeconds(1f);
         
